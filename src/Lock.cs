@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Lock : MonoBehaviour
+{
+    public Notes Note;
+
+    public void OpenLock()
+    {
+        gameObject.SetActive(false);
+    }
+}
