@@ -151,7 +151,7 @@ public class Wave : MonoBehaviour
 
             // A player wave silences an enemy wave of the same note; an enemy wave only flickers a
             // wave of a different note and leaves its colliders on.
-            if (wave.WaveNote == WaveNote && Owner.Equals("Player"))
+            if (wave.WaveNote == WaveNote && Owner.Equals("Player") && wave.Owner.Equals("Enemy"))
             {
                 Collider2D[] coll = collision.gameObject.GetComponents<Collider2D>();
 

@@ -1,5 +1,4 @@
-// A plain stand-in for the Unity engine, which does not run here: what the scripts call, plus
-// Engine, which plays the engine's part (frames, coroutines, contacts).
+// A plain stand-in for the Unity engine, which does not run here.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,7 +7,7 @@ using System.Reflection;
 
 namespace UnityEngine;
 
-#pragma warning disable CS0660, CS0661
+#pragma warning disable CS0660, CS0661, CS9113
 public class Object
 {
     bool destroyed;
@@ -94,7 +93,7 @@ public class Rigidbody2D : Component;
 
 public class SpriteRenderer : Component
 {
-    public Color color = new Color(1, 1, 1, 1);
+    public Color color = new(1, 1, 1, 1);
 }
 
 public class Collision2D
@@ -107,10 +106,7 @@ public class WaitForSeconds(float seconds)
     internal float seconds = seconds;
 }
 
-public class HeaderAttribute(string header) : Attribute
-{
-    public string header = header;
-}
+public class HeaderAttribute(string header) : Attribute;
 
 public record struct Vector3(float x, float y, float z)
 {

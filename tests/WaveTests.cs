@@ -53,14 +53,15 @@ public class WaveTests
     }
 
     [Theory]
-    [InlineData("Player", Notes.C, true, true)]
-    [InlineData("Player", Notes.D, false, false)]
-    [InlineData("Enemy", Notes.D, false, true)]
-    [InlineData("Enemy", Notes.C, false, false)]
-    public void WavesThatMeet(string owner, Notes otherNote, bool silenced, bool flickers)
+    [InlineData("Player", "Enemy", Notes.C, true, true)]
+    [InlineData("Player", "Player", Notes.C, false, false)]
+    [InlineData("Player", "Enemy", Notes.D, false, false)]
+    [InlineData("Enemy", "Enemy", Notes.D, false, true)]
+    [InlineData("Enemy", "Enemy", Notes.C, false, false)]
+    public void WavesThatMeet(string owner, string otherOwner, Notes otherNote, bool silenced, bool flickers)
     {
         Wave wave = Program.MakeWave(owner, Notes.C);
-        Wave other = Program.MakeWave("Enemy", otherNote);
+        Wave other = Program.MakeWave(otherOwner, otherNote);
         Engine.Frame(0.1f, other.gameObject);
         Engine.Send(wave, "OnTriggerEnter2D", other.GetComponent<Collider2D>());
         Engine.Frame(0.1f, other.gameObject);
